@@ -726,12 +726,49 @@ namespace TorteDex.Maths.Kinematics
         }
 
         /// <summary>
+        /// Performs addition as rotations, through quaternions.
+        /// </summary>
+        /// <param name="toAdd">The <see cref="Dcm"/> to add to this one.</param>
+        public Dcm Add(Dcm toAdd)
+        {
+            return ToQuat().Add(toAdd.ToQuat()).ToDcm();
+        }
+
+        /// <summary>
         /// Performs subtraction.
         /// </summary>
         /// <param name="toSubtract">The <see cref="Dcm"/> to subtract from this one.</param>
         public Dcm Subtract(Dcm toSubtract)
         {
             return ToQuat().Subtract(toSubtract.ToQuat()).ToDcm();
+        }
+
+        /// <summary>
+        /// Performs negation: the inverse rotation, through quaternions.
+        /// </summary>
+        public Dcm Negate()
+        {
+            return ToQuat().Negate().ToDcm();
+        }
+
+        /// <summary>
+        /// Performs multiplication by a scalar: scales the rotation angle about the same axis,
+        /// through quaternions.
+        /// </summary>
+        /// <param name="scalar">The scalar by which to multiply.</param>
+        public Dcm Multiply(double scalar)
+        {
+            return ToQuat().Multiply(scalar).ToDcm();
+        }
+
+        /// <summary>
+        /// Performs division by a scalar: the same as multiplying by 1 / scalar, through
+        /// quaternions.
+        /// </summary>
+        /// <param name="scalar">The scalar by which to divide.</param>
+        public Dcm Divide(double scalar)
+        {
+            return ToQuat().Divide(scalar).ToDcm();
         }
 
         /// <summary>
@@ -776,6 +813,22 @@ namespace TorteDex.Maths.Kinematics
         public LinearAlgebra.Matrix Multiply(LinearAlgebra.Matrix rightSide)
         {
             return new LinearAlgebra.Matrix(LinearAlgebra.Matrix.Multiply(_elements, rightSide.ToArray()));
+        }
+
+        /// <summary>
+        /// Performs multiplication, taking this <see cref="Dcm"/> as the rotation block of a
+        /// homogeneous 4x4: upper-left 3x3 the <see cref="Dcm"/>, element [3, 3] one, the rest zero.
+        /// </summary>
+        /// <param name="rightSide">The <see cref="LinearAlgebra.Matrix4x4"/> to be multiplied by this one.</param>
+        /// <returns>A <see cref="LinearAlgebra.Matrix4x4"/>.</returns>
+        public LinearAlgebra.Matrix4x4 Multiply(LinearAlgebra.Matrix4x4 rightSide)
+        {
+            var homogeneous = LinearAlgebra.Matrix4x4.Identity;
+            for (int rowIndex = 0; rowIndex < 3; rowIndex++)
+                for (int colIndex = 0; colIndex < 3; colIndex++)
+                    homogeneous[rowIndex, colIndex] = _elements[rowIndex, colIndex];
+
+            return homogeneous.Multiply(rightSide);
         }
 
         /// <summary>

@@ -321,6 +321,20 @@ namespace TorteDex.Maths.Kinematics
         }
 
         /// <summary>
+        /// Composes this rotation with rightSide, the composition that Subtract undoes. For unit
+        /// quaternions a.Add(b).Subtract(b) gives a, and a.Add(b).ToDcm() equals
+        /// a.ToDcm().Multiply(b.ToDcm()).
+        /// </summary>
+        public Quaternion Add(Quaternion rightSide)
+        {
+            return new Quaternion(
+                rightSide.X * W + rightSide.W * X - rightSide.Z * Y + rightSide.Y * Z,
+                rightSide.Y * W + rightSide.Z * X + rightSide.W * Y - rightSide.X * Z,
+                rightSide.Z * W - rightSide.Y * X + rightSide.X * Y + rightSide.W * Z,
+                rightSide.W * W - rightSide.X * X - rightSide.Y * Y - rightSide.Z * Z);
+        }
+
+        /// <summary>
         /// Computes the component form of the conjugate of rightSide composed with this, which
         /// gives the relative rotation rather than an element-wise difference. For example,
         /// q.Subtract(q) for a unit q gives (0,0,0,1).
@@ -332,6 +346,44 @@ namespace TorteDex.Maths.Kinematics
                 -rightSide.Y * W - rightSide.Z * X + rightSide.W * Y + rightSide.X * Z,
                 -rightSide.Z * W + rightSide.Y * X - rightSide.X * Y + rightSide.W * Z,
                 rightSide.W * W + rightSide.X * X + rightSide.Y * Y + rightSide.Z * Z);
+        }
+
+        /// <summary>
+        /// The inverse rotation, the conjugate (-X, -Y, -Z, W). a.Add(b.Negate()) equals
+        /// a.Subtract(b).
+        /// </summary>
+        public Quaternion Negate()
+        {
+            return new Quaternion(-X, -Y, -Z, W);
+        }
+
+        /// <summary>
+        /// Scales the rotation angle by scalar about the same axis, working on the normalized
+        /// quaternion. q.Multiply(2) equals q.Add(q), and no rotation stays no rotation.
+        /// </summary>
+        public Quaternion Multiply(double scalar)
+        {
+            var normalized = Normalize();
+            double vectorMagnitude = Vector.ComputeMagnitude(new[] { normalized.X, normalized.Y, normalized.Z });
+
+            // With no vector part there is no axis, and any multiple of no rotation is none.
+            if (vectorMagnitude == 0d)
+            {
+                return normalized;
+            }
+
+            double halfAngle = Math.Atan2(vectorMagnitude, normalized.W) * scalar;
+            double axisScale = Math.Sin(halfAngle) / vectorMagnitude;
+
+            return new Quaternion(normalized.X * axisScale, normalized.Y * axisScale, normalized.Z * axisScale, Math.Cos(halfAngle));
+        }
+
+        /// <summary>
+        /// The same as multiplying by 1 / scalar.
+        /// </summary>
+        public Quaternion Divide(double scalar)
+        {
+            return Multiply(1d / scalar);
         }
 
         public Quaternion Normalize()

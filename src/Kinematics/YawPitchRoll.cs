@@ -351,6 +351,14 @@ namespace TorteDex.Maths.Kinematics
         }
 
         /// <summary>
+        /// Adds as rotations, through quaternions, the composition that Subtract undoes.
+        /// </summary>
+        public YawPitchRoll Add(YawPitchRoll toAdd)
+        {
+            return ToQuat().Add(toAdd.ToQuat()).ToYpr();
+        }
+
+        /// <summary>
         /// Subtracts as rotations, not angle by angle. Both sides go through quaternions, so the
         /// result is the relative rotation and may differ from the component differences when
         /// angles wrap or pitch is near plus or minus 90 degrees.
@@ -358,6 +366,30 @@ namespace TorteDex.Maths.Kinematics
         public YawPitchRoll Subtract(YawPitchRoll toSubtract)
         {
             return ToQuat().Subtract(toSubtract.ToQuat()).ToYpr();
+        }
+
+        /// <summary>
+        /// The inverse rotation, through quaternions.
+        /// </summary>
+        public YawPitchRoll Negate()
+        {
+            return ToQuat().Negate().ToYpr();
+        }
+
+        /// <summary>
+        /// Scales the rotation angle about the same axis, through quaternions.
+        /// </summary>
+        public YawPitchRoll Multiply(double scalar)
+        {
+            return ToQuat().Multiply(scalar).ToYpr();
+        }
+
+        /// <summary>
+        /// The same as multiplying by 1 / scalar, through quaternions.
+        /// </summary>
+        public YawPitchRoll Divide(double scalar)
+        {
+            return ToQuat().Divide(scalar).ToYpr();
         }
 
         /// <summary>
