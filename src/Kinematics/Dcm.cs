@@ -607,6 +607,23 @@ namespace TorteDex.Maths.Kinematics
         }
 
         /// <summary>
+        /// Takes the upper-left 3x3 of a 4x4 homogeneous matrix as the <see cref="Dcm"/>; any
+        /// other matrix goes to the size-checked <see cref="LinearAlgebra.Matrix"/> constructor.
+        /// </summary>
+        internal static Dcm CreateFromRotationBlock(LinearAlgebra.Matrix matrix)
+        {
+            if (matrix.RowDimensions != 4 || matrix.ColumnDimensions != 4)
+                return new Dcm(matrix);
+
+            var elements = new double[3, 3];
+            for (int rowIndex = 0; rowIndex < 3; rowIndex++)
+                for (int colIndex = 0; colIndex < 3; colIndex++)
+                    elements[rowIndex, colIndex] = matrix[rowIndex, colIndex];
+
+            return new Dcm(elements, true);
+        }
+
+        /// <summary>
         /// Constructs the <see cref="Dcm"/> from the provided <see cref="Dcm"/>.
         /// </summary>
         /// <param name="dcm">The <see cref="Dcm"/> from which to construct.</param>

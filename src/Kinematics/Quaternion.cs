@@ -285,7 +285,7 @@ namespace TorteDex.Maths.Kinematics
         /// </summary>
         public static Quaternion CreateFromDcm(Matrix4x4 dcm)
         {
-            return MConv.DcmToQuat(new Dcm((Matrix)dcm));
+            return CreateFromDcm((Matrix)dcm);
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace TorteDex.Maths.Kinematics
         /// <param name="dcm">The 3x3 or 4x4 DCM matrix.</param>
         public static Quaternion CreateFromDcm(Matrix dcm)
         {
-            return MConv.DcmToQuat(new Dcm(dcm));
+            return MConv.DcmToQuat(Dcm.CreateFromRotationBlock(dcm));
         }
 
         /// <summary>

@@ -272,7 +272,7 @@ namespace TorteDex.Maths.Kinematics
         /// </summary>
         public static YawPitchRoll CreateFromDcm(Matrix4x4 dcm)
         {
-            return MConv.DcmToYpr(new Dcm((Matrix)dcm));
+            return CreateFromDcm((Matrix)dcm);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace TorteDex.Maths.Kinematics
         {
             // Per the summary, a 4x4 homogeneous matrix is accepted and only its rotation part is
             // used.
-            return MConv.DcmToYpr(new Dcm(dcm));
+            return MConv.DcmToYpr(Dcm.CreateFromRotationBlock(dcm));
         }
 
         /// <summary>

@@ -523,10 +523,9 @@ namespace TorteDex.Maths.LinearAlgebra
                     }
                     else
                     {
-                        // In column mode colIndex is used as the row index and rowIndex as the
-                        // column index, so the element at [colIndex, rowIndex] must exist. For a
-                        // non-square matrix some writes fall outside the array.
-                        this._elements[colIndex, rowIndex] = enumerator.Current;    // [colIndex, rowIndex]  (0,0), (1,0), (2,0), (0,1), etc.
+                        // In column mode the k-th value (k = rowIndex * numOfCols + colIndex) goes
+                        // down the columns: row k % numOfRows, column k / numOfRows, for any shape.
+                        this._elements[(rowIndex * numOfCols + colIndex) % numOfRows, (rowIndex * numOfCols + colIndex) / numOfRows] = enumerator.Current;    // (0,0), (1,0), (2,0), (0,1), etc.
                     }
                 }
             }
