@@ -24,8 +24,11 @@ namespace TorteDex.Maths.Geometry
                         )
                     );
 
-            // The line is used in slope-intercept form, y = m x + b.
+            // The line is used in slope-intercept form, y = m x + b. A vertical line has an
+            // infinite slope and no such form, so its distance is the horizontal one, |x0 - x1|.
             double slope = line.ComputeSlope();
+            if (double.IsInfinity(slope))
+                return Math.Abs(point[0] - line.Point1[0]);
             double yIntercept = line.ComputeYIntercept();
 
             // y = m x + b is rewritten as y - m x - b = 0, so the distance is |y0 - m x0 - b| /

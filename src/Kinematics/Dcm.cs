@@ -237,7 +237,11 @@ namespace TorteDex.Maths.Kinematics
         /// </summary>
         public override int GetHashCode()
         {
-            return _elements.GetHashCode();
+            // Built from the element values, so Dcm objects that Equals calls equal share a hash.
+            int hash = 17;
+            foreach (double element in _elements)
+                hash = hash * 31 + element.GetHashCode();
+            return hash;
         }
 
         /// <summary>
@@ -724,9 +728,9 @@ namespace TorteDex.Maths.Kinematics
                     "The number of provided values did not equal 9. " +
                         values.Count + " values were provided.");
 
-            // The enumeration restarts from the first value and is consumed exactly nine times,
-            // row by row.
-            IEnumerator<double> iterator = flattenedValues.GetEnumerator();
+            // The counted copy is read exactly nine times, row by row, so the sequence is
+            // enumerated only once.
+            IEnumerator<double> iterator = values.GetEnumerator();
             for (int rowIndex = 0; rowIndex < RowDimensions; rowIndex++)
             {
                 for (int columnIndex = 0; columnIndex < ColumnDimensions; columnIndex++)

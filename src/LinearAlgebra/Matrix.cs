@@ -505,15 +505,14 @@ namespace TorteDex.Maths.LinearAlgebra
             }
 
             // Convert the data into the matrix.
-            var enumerator = flattenedValues.GetEnumerator();   // creates an object we can iterate through the list
+            var enumerator = flattenedList.GetEnumerator();   // creates an object we can iterate through the list
 
             // Iterate through the matrix, storing the values.
             for (var rowIndex = 0; rowIndex < numOfRows; rowIndex++)
             {
                 for (var colIndex = 0; colIndex < numOfCols; colIndex++)
                 {
-                    // Enumerates flattenedValues a second time rather than reading the list copy.
-                    // A sequence that yields different values on a second pass changes the result.
+                    // Reads the list copy, so flattenedValues is enumerated only once.
                     enumerator.MoveNext();
 
                     //If we're in rows mode, then we want to pull from the list as we go.
@@ -617,9 +616,12 @@ namespace TorteDex.Maths.LinearAlgebra
             // Convert the rows into elements.
             for (var i = 0; i < rowList.Count; i++)
             {
-                // Rows are not checked against the first row's length. A longer row overruns the
-                // result array, and a shorter one leaves zeros at the end.
+                // Every row must match the first row's length, as in the row-list constructor.
                 double[] rowValues = rowList[i];
+                if (rowValues.Length != rowList[0].Length)
+                {
+                    throw new ArgumentException("Not all of the rows in the provided string had the same length.");
+                }
 
                 for (var j = 0; j < rowValues.Length; j++)
                 {
@@ -898,15 +900,32 @@ namespace TorteDex.Maths.LinearAlgebra
             // Iterate through the columns, fixing the values.
             for (var colIndex = 0; colIndex < dimensions; colIndex++)
             {
+                // Swap in the row at or below this one with the largest entry in this column
+                // (partial pivoting), in both matrices, so a zero diagonal entry is not used.
+                int pivotRowIndex = colIndex;
+                for (var rowIndex = colIndex + 1; rowIndex < dimensions; rowIndex++)
+                {
+                    if (Math.Abs(workingMatrix[rowIndex, colIndex]) > Math.Abs(workingMatrix[pivotRowIndex, colIndex]))
+                        pivotRowIndex = rowIndex;
+                }
+                for (var index = 0; index < dimensions; index++)
+                {
+                    double swapValue = workingMatrix[colIndex, index];
+                    workingMatrix[colIndex, index] = workingMatrix[pivotRowIndex, index];
+                    workingMatrix[pivotRowIndex, index] = swapValue;
+                    swapValue = identityMatrix[colIndex, index];
+                    identityMatrix[colIndex, index] = identityMatrix[pivotRowIndex, index];
+                    identityMatrix[pivotRowIndex, index] = swapValue;
+                }
+
                 // Grab the diagonal element.
                 double diagonalValue = workingMatrix[colIndex, colIndex];
 
                 // Normalize the rowAndColumnDimensions.
                 RowOperationMultiply(workingMatrix, colIndex, 1.0 / diagonalValue);
-                // No rows are swapped to find a pivot. A zero diagonal entry makes this scale
-                // factor infinite, and the outputs become infinity or NaN rather than an
-                // exception. The identity matrix receives the same scaling, so it builds up the
-                // inverse.
+                // Only a singular matrix leaves a zero pivot here. That makes this scale factor
+                // infinite, and the outputs become infinity or NaN rather than an exception. The
+                // identity matrix receives the same scaling, so it builds up the inverse.
                 RowOperationMultiply(identityMatrix, colIndex, 1.0 / diagonalValue);
 
                 // Start cancelling out rows below and above this one.
@@ -1316,8 +1335,8 @@ namespace TorteDex.Maths.LinearAlgebra
         /// </summary>
         public Matrix ComputeInverse()
         {
-            // Throws RankException for a non-square matrix. A zero pivot gives infinity or NaN
-            // values instead of an exception.
+            // Throws RankException for a non-square matrix. A singular matrix gives infinity or
+            // NaN values instead of an exception.
             var result = new Matrix(Inverse(this._elements), true);
 
             return result;

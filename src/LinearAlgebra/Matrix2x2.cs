@@ -394,9 +394,9 @@ namespace TorteDex.Maths.LinearAlgebra
                     "The number of provided values did not equal 4. " +
                         values.Count + " values were provided.");
 
-            // The enumeration restarts from the first value and is consumed exactly four times,
-            // row by row.
-            IEnumerator<double> iterator = flattenedValues.GetEnumerator();
+            // The counted copy is read exactly four times, row by row, so the sequence is
+            // enumerated only once.
+            IEnumerator<double> iterator = values.GetEnumerator();
             for (int rowIndex = 0; rowIndex < RowDimensions; rowIndex++)
             {
                 for (int columnIndex = 0; columnIndex < ColumnDimensions; columnIndex++)

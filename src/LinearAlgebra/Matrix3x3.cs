@@ -497,15 +497,14 @@ namespace TorteDex.Maths.LinearAlgebra
         public Matrix3x3(IEnumerable<double> flattenedValues, bool dataPackedInSetsOfRows = true)
             : this()
         {
-            // The list is built only to count the values; any count other than 9 throws before any
+            // The list is built to count the values; any count other than 9 throws before any
             // element is written.
             List<double> valueList = new List<double>(flattenedValues);
             if (valueList.Count != 9)
                 throw new ArgumentException(string.Format("The number of provided values did not equal 9. {0} values were provided.", valueList.Count));
 
-            // The elements come from a second pass over the original sequence, so that sequence
-            // must give the same nine values again.
-            var enumerator = flattenedValues.GetEnumerator();
+            // The elements come from the counted list, so the sequence is enumerated only once.
+            var enumerator = valueList.GetEnumerator();
 
             for (int rowIndex = 0; rowIndex < 3; rowIndex++)
             {

@@ -589,15 +589,15 @@ namespace TorteDex.Maths.LinearAlgebra
         public Matrix4x4(IEnumerable<double> flattenedValues, bool dataPackedInSetsOfRows = true)
             : this()
         {
-            // The values are copied into a list only to count them. Any count other than 16 throws
+            // The values are copied into a list to count them. Any count other than 16 throws
             // before a single element is written.
             List<double> valueList = new List<double>(flattenedValues);
             if (valueList.Count != 16)
                 throw new ArgumentException(string.Format("The number of provided values did not equal 16. {0} values were provided.", valueList.Count));
 
-            // The elements are read from a second pass over the original sequence and not from the
-            // counted list, so the sequence must give the same 16 values when enumerated again.
-            var enumerator = flattenedValues.GetEnumerator();
+            // The elements are read from the counted list, so the sequence is enumerated only
+            // once.
+            var enumerator = valueList.GetEnumerator();
 
             for (int rowIndex = 0; rowIndex < 4; rowIndex++)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using TorteDex.Maths.Kinematics;
 using TorteDex.Maths.LinearAlgebra;
 using Xunit;
@@ -109,6 +110,7 @@ namespace TorteDex.Maths.Tests
             var ypr = YawPitchRoll.CreateFromDegs(30, 20, 10);
 
             Assert.Equal(dcm.ToFlattenedArray(), Dcm.Parse(dcm.ToString()).ToFlattenedArray());
+            Assert.Contains(Dcm.Parse(dcm.ToString()), new HashSet<Dcm> { dcm });
             Assert.Equal(quat.ToArray(), Quaternion.Parse(quat.ToString()).ToArray());
             Assert.Equal(ypr.ToArray(), YawPitchRoll.Parse(ypr.ToString()).ToArray());
         }

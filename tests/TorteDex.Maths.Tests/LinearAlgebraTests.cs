@@ -66,6 +66,7 @@ namespace TorteDex.Maths.Tests
             var m3 = new Matrix3x3(new[] { 2.0, 1, 0, 1, 3, 1, 0, 1, 4 });
             Close.Equal(new[] { 11 / 18.0, -4 / 18.0, 1 / 18.0, -4 / 18.0, 8 / 18.0, -2 / 18.0, 1 / 18.0, -2 / 18.0, 5 / 18.0 }, m3.ComputeInverse().ToFlattenedArray());
             Close.Equal(Matrix3x3.Identity.ToFlattenedArray(), (m3 * m3.ComputeInverse()).ToFlattenedArray());
+            Close.Equal(new[] { 0.0, 0, 1, 1, 0, 0, 0, 1, 0 }, new Matrix3x3(new[] { 0.0, 1, 0, 0, 0, 1, 1, 0, 0 }).ComputeInverse().ToFlattenedArray());
             Close.Equal(new[] { 1.0, 3, 1 }, m3.GetRowVector(1));
             Close.Equal(new[] { 0.0, 1, 4 }, m3.GetColumnVector(2));
             Assert.Equal(9.0, m3.ComputeTrace());
