@@ -908,14 +908,10 @@ namespace TorteDex.Maths.LinearAlgebra
                     if (Math.Abs(workingMatrix[rowIndex, colIndex]) > Math.Abs(workingMatrix[pivotRowIndex, colIndex]))
                         pivotRowIndex = rowIndex;
                 }
-                for (var index = 0; index < dimensions; index++)
+                if (pivotRowIndex != colIndex)
                 {
-                    double swapValue = workingMatrix[colIndex, index];
-                    workingMatrix[colIndex, index] = workingMatrix[pivotRowIndex, index];
-                    workingMatrix[pivotRowIndex, index] = swapValue;
-                    swapValue = identityMatrix[colIndex, index];
-                    identityMatrix[colIndex, index] = identityMatrix[pivotRowIndex, index];
-                    identityMatrix[pivotRowIndex, index] = swapValue;
+                    RowOperationSwap(workingMatrix, colIndex, pivotRowIndex);
+                    RowOperationSwap(identityMatrix, colIndex, pivotRowIndex);
                 }
 
                 // Grab the diagonal element.
@@ -967,6 +963,23 @@ namespace TorteDex.Maths.LinearAlgebra
             for (var colIndex = 0; colIndex < numOfCols; colIndex++)
             {
                 matrix[rowIndex, colIndex] *= value;
+            }
+        }
+
+        /// <summary>
+        /// Swaps two rows in place.
+        /// </summary>
+        internal static void RowOperationSwap(double[,] matrix, int rowIndex1, int rowIndex2)
+        {
+            // Retrieve the number of columns.
+            int numOfCols = matrix.GetLength(1);
+
+            // Exchange the values.
+            for (var colIndex = 0; colIndex < numOfCols; colIndex++)
+            {
+                double swapValue = matrix[rowIndex1, colIndex];
+                matrix[rowIndex1, colIndex] = matrix[rowIndex2, colIndex];
+                matrix[rowIndex2, colIndex] = swapValue;
             }
         }
 
