@@ -7,7 +7,7 @@ namespace TorteDex.Maths.Navigation{ public class Location {
         /// Kilometres, because ConvertEcefToLla works in km.
         /// </summary>
         private const double EarthElipsoidMajorAxisRadiusInKm = 6378.137; // WGS-84 Earth elipsoid major axis
-        private const double EpsilonUsedInConvertingLlhToEcef = 0.996647189335253; // sqrt(1 - e^2)
+        private const double EpsilonUsedInConvertingEcefToLlh = 0.996647189335253; // sqrt(1 - e^2)
         private const double AbarUsedInConvertingEcefToLlh = 42.69767270717997; // a * e^2
         private const double BbarUsedInConvertingEcefToLlh = 42.84131151331357; // a * e^2 / sqrt(1 - e^2)
         private const double E2UsedInConvertingEcefToLlh = 0.006694379990141; // e^2
@@ -57,25 +57,24 @@ namespace TorteDex.Maths.Navigation{ public class Location {
             double horizProjectionOfEcef = Math.Sqrt(Math.Pow(ecefAsArray[0], 2) + Math.Pow(ecefAsArray[1], 2));
             // Divides by zero on the polar axis. The resulting infinity is only used in the else
             // branch, which that case never reaches.
-            double littleBScaledOnHorizProject = ecefAsArray[2] / (EpsilonUsedInConvertingLlhToEcef * horizProjectionOfEcef);
+            double littleBScaledOnHorizProject = ecefAsArray[2] / (EpsilonUsedInConvertingEcefToLlh * horizProjectionOfEcef);
             double sinBeta;
             double cosBeta;
             // Within 1 km of the polar axis, the sign of z picks the pole. When z is also 0,
             // Math.Sign gives 0.
             if (horizProjectionOfEcef < 1.0)
             {
-                sinBeta = 0.0;
-                cosBeta = Math.Sign(ecefAsArray[2]);
+                cosBeta = 0.0;
+                sinBeta = Math.Sign(ecefAsArray[2]);
             }
             else
             {
-                // This is 1/sqrt(1+t^2), the cosine of atan(t). Despite the name, sinBeta carries
-                // that cosine and cosBeta the sine, and the formula below depends on this pairing.
-                sinBeta = 1.0/(Math.Sqrt(1.0 + Math.Pow(littleBScaledOnHorizProject, 2)));
-                cosBeta = littleBScaledOnHorizProject * sinBeta;
+                // This is 1/sqrt(1+t^2), the cosine of atan(t), and t times it is the sine.
+                cosBeta = 1.0/(Math.Sqrt(1.0 + Math.Pow(littleBScaledOnHorizProject, 2)));
+                sinBeta = littleBScaledOnHorizProject * cosBeta;
             }
 
-            var scaledLatitude = (ecefAsArray[2] + BbarUsedInConvertingEcefToLlh*Math.Pow(cosBeta, 3)) / (horizProjectionOfEcef - AbarUsedInConvertingEcefToLlh * Math.Pow(sinBeta, 3));
+            var scaledLatitude = (ecefAsArray[2] + BbarUsedInConvertingEcefToLlh*Math.Pow(sinBeta, 3)) / (horizProjectionOfEcef - AbarUsedInConvertingEcefToLlh * Math.Pow(cosBeta, 3));
             
             // Latitude
             lla[0] = Math.Atan(scaledLatitude)*180/Math.PI;
@@ -84,21 +83,20 @@ namespace TorteDex.Maths.Navigation{ public class Location {
             double cosPhi;
             if (horizProjectionOfEcef < 1.0)
             {
-                sinPhi = 0.0;
-                cosPhi = Math.Sign(ecefAsArray[2]);
+                cosPhi = 0.0;
+                sinPhi = Math.Sign(ecefAsArray[2]);
             }
             else
             {
-                // Same pairing as above: sinPhi holds the cosine of the latitude and cosPhi the
-                // sine.
-                sinPhi = 1.0/Math.Sqrt(1.0 + Math.Pow(scaledLatitude, 2));
-                cosPhi = scaledLatitude * sinPhi;
+                // The cosine and sine of the latitude, from its tangent as above.
+                cosPhi = 1.0/Math.Sqrt(1.0 + Math.Pow(scaledLatitude, 2));
+                sinPhi = scaledLatitude * cosPhi;
             }
 
-            double eSinPhi = Math.Sqrt(1.0 - E2UsedInConvertingEcefToLlh *  Math.Pow(cosPhi, 2));
+            double eSinPhi = Math.Sqrt(1.0 - E2UsedInConvertingEcefToLlh *  Math.Pow(sinPhi, 2));
 
             // Altitude (in meters)
-            lla[2] = (horizProjectionOfEcef * sinPhi + ecefAsArray[2]*cosPhi - EarthElipsoidMajorAxisRadiusInKm*eSinPhi)*1000;
+            lla[2] = (horizProjectionOfEcef * cosPhi + ecefAsArray[2]*sinPhi - EarthElipsoidMajorAxisRadiusInKm*eSinPhi)*1000;
 
             // Longitude
             lla[1] = Math.Atan2(ecefAsArray[1], ecefAsArray[0]) * 180/Math.PI;
