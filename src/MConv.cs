@@ -49,8 +49,7 @@ namespace TorteDex.Maths{ public class MConv {
                {
                    // If rounding pushes |dcm[0,2]| above 1, Asin returns NaN. Near ±90° pitch, yaw
                    // and roll are not separable.
-                   var rad = new YawPitchRoll(Math.Atan2(dcm[0,1], dcm[0,0]), Math.Asin(-dcm[0,2]), Math.Atan2(dcm[1,2], dcm[2,2]));
-                   return rad;
+                   return new YawPitchRoll(Math.Atan2(dcm[0,1], dcm[0,0]), Math.Asin(-dcm[0,2]), Math.Atan2(dcm[1,2], dcm[2,2]));
                }
 			   /// <summary>
 			   /// Quaternion layout is vector part in q[0..2] and scalar part in q[3]. The matrix
@@ -99,45 +98,42 @@ namespace TorteDex.Maths{ public class MConv {
 				   tr_all[1] = (1.0 + 2.0*dcm[0,0] - tr)/4.0;
 				   tr_all[2] = (1.0 + 2.0*dcm[1,1] - tr)/4.0;
 				   tr_all[3] = (1.0 + 2.0*dcm[2,2] - tr)/4.0;
-				   double[] a;
-                   a = tr_all;
-                   var max = a[0];
+                   var max = tr_all[0];
                    var imax = 0;
-                   for(var i=1; i<a.Length; i++) { if(a[i] > max) { max = a[i]; imax = i; } }
-                   var temp = new double[4];
-                   var choices_enum = imax;
-                   switch(choices_enum){   case 0:
-                                                temp[3] = Math.Sqrt(tr_all[0]);
-                                                temp[0] = (dcm[1,2] - dcm[2,1])/4.0/temp[3];
-                                                temp[1] = (dcm[2,0] - dcm[0,2])/4.0/temp[3];
-                                                temp[2] = (dcm[0,1] - dcm[1,0])/4.0/temp[3];
+                   for(var i=1; i<tr_all.Length; i++) { if(tr_all[i] > max) { max = tr_all[i]; imax = i; } }
+                   var q = new double[4];
+                   switch(imax){   case 0:
+                                                q[3] = Math.Sqrt(tr_all[0]);
+                                                q[0] = (dcm[1,2] - dcm[2,1])/4.0/q[3];
+                                                q[1] = (dcm[2,0] - dcm[0,2])/4.0/q[3];
+                                                q[2] = (dcm[0,1] - dcm[1,0])/4.0/q[3];
                                                 break;
                                             case 1:
-                                                temp[0] = Math.Sqrt(tr_all[1]);
-                                                temp[3] = (dcm[1,2] - dcm[2,1])/4.0/temp[0];
+                                                q[0] = Math.Sqrt(tr_all[1]);
+                                                q[3] = (dcm[1,2] - dcm[2,1])/4.0/q[0];
                                                 // q and -q are the same rotation. Flipping both
                                                 // keeps the scalar part nonnegative, which matches
                                                 // case 0.
-                                                if(temp[3] < 0.0) { temp[0] = -temp[0]; temp[3] = -temp[3]; }
-                                                temp[1] = (dcm[0,1] + dcm[1,0])/4.0/temp[0];
-                                                temp[2] = (dcm[2,0] + dcm[0,2])/4.0/temp[0];
+                                                if(q[3] < 0.0) { q[0] = -q[0]; q[3] = -q[3]; }
+                                                q[1] = (dcm[0,1] + dcm[1,0])/4.0/q[0];
+                                                q[2] = (dcm[2,0] + dcm[0,2])/4.0/q[0];
                                                 break;
                                             case 2:
-                                                temp[1] = Math.Sqrt(tr_all[2]);
-                                                temp[3] = (dcm[2,0] - dcm[0,2])/4.0/temp[1];
-                                                if(temp[3] < 0.0) { temp[1] = -temp[1]; temp[3] = -temp[3]; }
-                                                temp[0] = (dcm[0,1] + dcm[1,0])/4.0/temp[1];
-                                                temp[2] = (dcm[1,2] + dcm[2,1])/4.0/temp[1];
+                                                q[1] = Math.Sqrt(tr_all[2]);
+                                                q[3] = (dcm[2,0] - dcm[0,2])/4.0/q[1];
+                                                if(q[3] < 0.0) { q[1] = -q[1]; q[3] = -q[3]; }
+                                                q[0] = (dcm[0,1] + dcm[1,0])/4.0/q[1];
+                                                q[2] = (dcm[1,2] + dcm[2,1])/4.0/q[1];
                                                 break;
                                             case 3:
-                                                temp[2] = Math.Sqrt(tr_all[3]);
-                                                temp[3] = (dcm[0,1] - dcm[1,0])/4.0/temp[2];
-                                                if(temp[3] < 0.0) { temp[2] = -temp[2]; temp[3] = -temp[3]; }
-                                                temp[0] = (dcm[2,0] + dcm[0,2])/4.0/temp[2];
-                                                temp[1] = (dcm[1,2] + dcm[2,1])/4.0/temp[2];
+                                                q[2] = Math.Sqrt(tr_all[3]);
+                                                q[3] = (dcm[0,1] - dcm[1,0])/4.0/q[2];
+                                                if(q[3] < 0.0) { q[2] = -q[2]; q[3] = -q[3]; }
+                                                q[0] = (dcm[2,0] + dcm[0,2])/4.0/q[2];
+                                                q[1] = (dcm[1,2] + dcm[2,1])/4.0/q[2];
                                                 break;
                                         }
-                   return new Quaternion(temp);
+                   return new Quaternion(q);
                }
                /// <summary>
                /// Angles are in radians and are halved, because quaternion components use half
