@@ -108,7 +108,7 @@ namespace TorteDex.Maths.Kinematics
         }
 
         public Quaternion(Quaternion quaternion)
-            : this((IEnumerable<Double>)quaternion._components)
+            : this(quaternion._components)
         {
         }
 
@@ -122,7 +122,7 @@ namespace TorteDex.Maths.Kinematics
         }
 
         public Quaternion(Vector vector)
-            : this((IEnumerable<Double>)vector.ToArray())
+            : this(vector.ToArray())
         {
         }
 

@@ -109,7 +109,7 @@ namespace TorteDex.Maths.Kinematics
         }
 
         public YawPitchRoll(double yaw, double pitch, double roll)
-            : this((IEnumerable<Double>)new[] { yaw, pitch, roll })
+            : this(new[] { yaw, pitch, roll })
         {
         }
 
@@ -140,7 +140,7 @@ namespace TorteDex.Maths.Kinematics
         }
 
         public YawPitchRoll(Vector vector)
-            : this((IEnumerable<Double>)vector.ToArray())
+            : this(vector.ToArray())
         {
         }
 

@@ -1255,21 +1255,21 @@ namespace TorteDex.Maths.LinearAlgebra
 
         public Vector2 Multiply(Vector2 vector)
         {
-            var result = new Vector2((IEnumerable<double>)Multiply(this._elements, vector.ToArray()));
+            var result = new Vector2(Multiply(this._elements, vector.ToArray()));
 
             return result;
         }
 
         public Vector3 Multiply(Vector3 vector)
         {
-            var result = new Vector3((IEnumerable<double>)Multiply(this._elements, vector.ToArray()));
+            var result = new Vector3(Multiply(this._elements, vector.ToArray()));
 
             return result;
         }
 
         public Vector4 Multiply(Vector4 vector)
         {
-            var result = new Vector4((IEnumerable<double>)Multiply(this._elements, vector.ToArray()));
+            var result = new Vector4(Multiply(this._elements, vector.ToArray()));
 
             return result;
         }
