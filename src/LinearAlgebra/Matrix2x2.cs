@@ -438,14 +438,14 @@ namespace TorteDex.Maths.LinearAlgebra
 
             for (int rowIndex = 0; rowIndex < values.Count; rowIndex++)
             {
-                double[] column = values[rowIndex];
+                double[] thisRow = values[rowIndex];
                 // A ragged input such as [[1, 2], [3]] throws here.
-                if (column.Length != values[0].Length)
+                if (thisRow.Length != values[0].Length)
                     throw new ArgumentException(
                         "Not all of the sub-arrays had the same length.");
 
-                for (int colIndex = 0; colIndex < column.Length; colIndex++)
-                    _elements[rowIndex, colIndex] = column[colIndex];
+                for (int colIndex = 0; colIndex < thisRow.Length; colIndex++)
+                    _elements[rowIndex, colIndex] = thisRow[colIndex];
             }
         }
 
