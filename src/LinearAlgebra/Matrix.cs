@@ -984,14 +984,12 @@ namespace TorteDex.Maths.LinearAlgebra
         }
 
         /// <summary>
-        /// Adds multiplier times the source row to the destination row, in place. The loop length
-        /// is taken from GetLength(0), which matches the column count only when the matrix is
-        /// square, as it always is on the inverse path.
+        /// Adds multiplier times the source row to the destination row, in place.
         /// </summary>
         internal static void RowOperationAddRow(double[,] matrix, int sourceRowIndex, int destRowIndex, double multiplier)
         {
             // Retrieve the number of columns.
-            int numOfCols = matrix.GetLength(0);
+            int numOfCols = matrix.GetLength(1);
 
             // Scale the values.
             for (var colIndex = 0; colIndex < numOfCols; colIndex++)
