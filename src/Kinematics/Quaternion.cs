@@ -11,8 +11,7 @@ namespace TorteDex.Maths.Kinematics
         #region Fields
 
         /// <summary>
-        /// Stored in x, y, z, w order, with the scalar part w at index 3. The Parse summary's "(w;
-        /// x; y; z)" does not match the order ToString writes.
+        /// Stored in x, y, z, w order, with the scalar part w at index 3.
         /// </summary>
         private readonly double[] _components;
 
@@ -303,7 +302,7 @@ namespace TorteDex.Maths.Kinematics
         /// <summary>
         /// Parse a string resulting from "Quaternion::ToString()" into a Quaternion object.
         /// </summary>
-        /// <param name="quaternionString">String expected to be in the following format: "(w; x; y; z)"</param>
+        /// <param name="quaternionString">String expected to be in the following format: "(x; y; z; w)"</param>
         public static Quaternion Parse(string quaternionString)
         {
             // The parsed components are taken in stored order (x, y, z, w), and there must be
